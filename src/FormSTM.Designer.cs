@@ -214,6 +214,7 @@ namespace IKstol
             this.Reconnectbutton.TabIndex = 90;
             this.Reconnectbutton.Text = "ReConnect";
             this.Reconnectbutton.UseVisualStyleBackColor = true;
+            this.Reconnectbutton.Click += new System.EventHandler(this.Reconnectbutton_Click);
             // 
             // FormSTM
             // 
@@ -241,6 +242,7 @@ namespace IKstol
             this.Controls.Add(this.pictureBox1);
             this.Name = "FormSTM";
             this.Text = "ИК_станция";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormSTM_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
             this.ResumeLayout(false);

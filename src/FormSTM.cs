@@ -37,10 +37,40 @@ namespace IKstol
 
         private void buttonPbplus_Click(object sender, EventArgs e)
         {
+            RunProfile(new[,] { { 0, 25 }, { 60, 150 }, { 150, 180 }, { 200, 215 }, { 230, 215 } });
         }
 
         private void buttonPbmin_Click(object sender, EventArgs e)
         {
+            RunProfile(new[,] { { 0, 25 }, { 60, 150 }, { 150, 200 }, { 200, 245 }, { 230, 245 } });
+        }
+
+        /// <summary>
+        /// Runs the top heater along a profile of (second, degrees) points: each second the set point
+        /// for that second, linear between the points, is sent after 'A'. At the last point the top
+        /// heater is switched off. Clearing ProfileTop stops the run.
+        /// </summary>
+        private void RunProfile(int[,] points)
+        {
+            ProfileTop = true;
+            Task.Run(() =>
+            {
+                int last = points.GetLength(0) - 1;
+                for (int second = 0; second < points[last, 0] && ProfileTop; second++)
+                {
+                    int i = 1;
+                    while (points[i, 0] < second) i++;
+                    sendCurrentTemp = points[i - 1, 1] + (points[i, 1] - points[i - 1, 1])
+                        * (second - points[i - 1, 0]) / (points[i, 0] - points[i - 1, 0]);
+                    command_toAr = 'A';
+                    Thread.Sleep(1000);
+                }
+                if (ProfileTop)
+                {
+                    command_toAr = 'N';
+                    ProfileTop = false;
+                }
+            });
         }
 
         public void SetupGraphLabels()
@@ -101,18 +131,18 @@ namespace IKstol
         }
 
         /// <summary>
-        /// Does nothing unless the port is open. In that case isConnected stays true.
+        /// Closes the port if it is open and lets go of it even if it never opened.
         /// </summary>
         private void disconnectFromSTM()
         {
             if (currentPort.IsOpen)
             {
-                isConnected = false;
                 currentPort.Close();
-                currentPort.Dispose();
-                currentPort = null;
-                connectButton.Text = "Connect";
             }
+            isConnected = false;
+            currentPort.Dispose();
+            currentPort = null;
+            connectButton.Text = "Connect";
         }
 
         private void connectButton_Click(object sender, EventArgs e)
@@ -128,8 +158,7 @@ namespace IKstol
         }
 
         /// <summary>
-        /// EnableReconnect is cleared by connectToSTM and is set nowhere else, so this handler
-        /// returns at once.
+        /// Restarts the send loop once it has ended on an error (EnableReconnect).
         /// </summary>
         private void Reconnectbutton_Click(object sender, EventArgs e)
         {
@@ -263,6 +292,7 @@ namespace IKstol
             catch
             {
                 EnableReadPort = true;
+                EnableReconnect = true;
             }
         }
 
@@ -278,9 +308,6 @@ namespace IKstol
                 EnableReadPort = false;
                 bool hasData = false;
                 List<string> lines = new List<string>();
-                // The count is taken before the 120 ms wait. The size test below uses this early
-                // count, but ReadExisting takes everything that has arrived by then.
-                int bytesCount = currentPort.BytesToRead;
                 long res = 0L;
                 // Waits about 12 × 10 ms = 120 ms so that the rest of the reply can arrive before
                 // it is read.
@@ -289,6 +316,7 @@ namespace IKstol
                     Application.DoEvents();
                     Thread.Sleep(10);
                 }
+                int bytesCount = currentPort.BytesToRead;
                 Connectlabel.BeginInvoke(new Action(() =>
                 {
                     Connectlabel.BackColor = Color.DarkBlue;
@@ -307,7 +335,7 @@ namespace IKstol
                     // timeout.
                     if (long.TryParse(parts[1], out res))
                     {
-                        TopClabel.BeginInvoke(new Action(() =>
+                        TopClabel.Invoke(new Action(() =>
                         {
                             TopClabel.Text = res.ToString("000");
                         }));
@@ -318,7 +346,7 @@ namespace IKstol
                         // does not stop the update.
                         if (long.TryParse(parts[5], out res))
                         {
-                            TopCblabel.BeginInvoke(new Action(() =>
+                            TopCblabel.Invoke(new Action(() =>
                             {
                                 TopCblabel.Text = res.ToString("000");
                             }));

@@ -1,0 +1,191 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace IKstol.Tests
+{
+    public class FormSTMTests
+    {
+        [Fact]
+        public void Window_SetsUpTheHeatingGraph()
+        {
+            using (var station = new Station())
+            {
+                ScottPlot.Figure fig = station.Get<ScottPlot.ScottPlotUC>("scottPlotUC1").fig;
+                Assert.Equal("Графики нагрева поверхностей", fig.labelTitle);
+                Assert.Equal("Время (c)", fig.labelX);
+                Assert.Equal("Температура (гр)", fig.labelY);
+                Assert.Equal(new[] { 0d, 230d, 0d, 250d }, new[] { fig.xAxis.min, fig.xAxis.max, fig.yAxis.min, fig.yAxis.max });
+                Assert.NotNull(station.Get<ScottPlot.ScottPlotUC>("scottPlotUC1").BackgroundImage);
+            }
+        }
+
+        [Fact]
+        public void PortList_HoldsTheBoard_AtStartAndAfterGetCom()
+        {
+            using (var station = new Station())
+            {
+                Func<bool> listed = () => station.Ui(form => ((ComboBox)form.Controls["comboBox1"]).Items.Contains(Station.BoardPort));
+                Assert.True(listed());
+                station.Ui(form => { ((ComboBox)form.Controls["comboBox1"]).Items.Clear(); return 0; });
+                station.Click("comportBut");
+                Assert.True(listed());
+            }
+        }
+
+        [Fact]
+        public void Connect_SendsIdlePackets_AndDisconnect_ClosesThePort()
+        {
+            using (var station = new Station())
+            {
+                int skip = Station.Packets().Length;
+                station.Connect(Station.BoardPort);
+                Assert.Equal("Disconnect", station.Text("connectButton"));
+                Station.AwaitPacket(skip, p => p == "aa");
+                SerialPort port = station.Get<SerialPort>("currentPort");
+                Assert.True(port.IsOpen);
+                station.Click("connectButton");
+                Assert.Equal("Connect", station.Text("connectButton"));
+                Assert.False(port.IsOpen);
+            }
+        }
+
+        [Fact]
+        public void HeaterButtons_ReachTheBoard()
+        {
+            using (var station = new Station())
+            {
+                int skip = Station.Packets().Length;
+                station.Connect(Station.BoardPort);
+                Station.AwaitPacket(skip, p => p == "aa");
+                station.Click("TopOnbutton");
+                Station.AwaitPacket(skip, p => p == "Aa000");
+                station.Click("TopOffbutton");
+                Station.AwaitPacket(skip, p => p == "Na000");
+                station.Click("BottomOnbutton");
+                Station.AwaitPacket(skip, p => p == "ab");
+                station.Click("BottomOffbutton");
+                Station.AwaitPacket(skip, p => p == "aB");
+            }
+        }
+
+        [Fact]
+        public void Closing_EndsTheSendLoop_AndClosesThePort()
+        {
+            var station = new Station();
+            station.Connect(Station.BoardPort);
+            Station.Until(() => station.Get<SerialPort>("currentPort").IsOpen);
+            SerialPort port = station.Get<SerialPort>("currentPort");
+            station.Close();
+            Assert.False(port.IsOpen);
+            int skip = Station.Packets().Length;
+            Thread.Sleep(2000);
+            Assert.Equal(skip, Station.Packets().Length);
+        }
+
+        [Fact]
+        public void Labels_ShowTheBoardsTopAndBottomTemperatures()
+        {
+            using (var station = new Station())
+            {
+                station.Connect(Station.BoardPort);
+                station.Click("TopOnbutton");
+                station.Click("BottomOnbutton");
+                Station.Until(() => station.Ui(form =>
+                {
+                    string[] lines = ((TextBox)form.Controls["textBoxOut"]).Lines;
+                    string top = form.Controls["TopClabel"].Text, bottom = form.Controls["TopCblabel"].Text;
+                    return lines.Length > 5 && top != bottom
+                        && top == long.Parse(lines[1]).ToString("000") && bottom == long.Parse(lines[5]).ToString("000");
+                }));
+            }
+        }
+
+        [Fact]
+        public void Reply_InTwoPieces_IsShown_AndAShortReply_EmptiesTheOutput()
+        {
+            string port = Path.GetTempPath() + "ikstol-port", boardEnd = Path.GetTempPath() + "ikstol-board";
+            File.Delete(port);
+            File.Delete(boardEnd);
+            Process socat = Process.Start("socat", $"pty,raw,echo=0,link={port} pty,raw,echo=0,link={boardEnd}");
+            try
+            {
+                Station.Until(() => File.Exists(port) && File.Exists(boardEnd));
+                using (var board = new FileStream(boardEnd, FileMode.Open, FileAccess.Write))
+                using (var station = new Station())
+                {
+                    Action<string> send = text => { board.Write(text.Select(c => (byte)c).ToArray(), 0, text.Length); board.Flush(); };
+                    Func<string> shown = () => station.Text("TopClabel") + " " + station.Text("TopCblabel") + " " + station.Text("textBoxOut").Replace("\r", "").Replace('\n', '|').TrimEnd('|');
+                    station.Connect(port);
+                    Station.Until(() => station.Get<SerialPort>("currentPort").IsOpen);
+                    send("TOP\r");
+                    Thread.Sleep(30);
+                    send("\n123\r\nSET\r\n0\r\nBOTTOM\r\n45\r\n");
+                    Station.Until(() => shown() == "123 045 TOP|123|SET|0|BOTTOM|45");
+                    send("7\r\n");
+                    Station.Until(() => shown() == "123 045 ");
+                }
+            }
+            finally
+            {
+                socat.Kill();
+            }
+        }
+
+        [Fact]
+        public void ReConnect_RestartsTheSendLoop_AfterDisconnect()
+        {
+            using (var station = new Station())
+            {
+                int skip = Station.Packets().Length;
+                station.Connect(Station.BoardPort);
+                Station.AwaitPacket(skip, p => p == "aa");
+                station.Click("connectButton");
+                Station.Until(() => station.Get<bool>("EnableReconnect"));
+                skip = Station.Packets().Length;
+                station.Click("Reconnectbutton");
+                Station.AwaitPacket(skip, p => p == "aa");
+            }
+        }
+
+        [Fact]
+        public void Disconnect_LetsGoOfAPortThatFailedToOpen()
+        {
+            using (var station = new Station())
+            {
+                station.Connect("/dev/ttyACM-gone");
+                Thread.Sleep(1000);
+                station.Click("connectButton");
+                Assert.Equal("Connect", station.Text("connectButton"));
+                int skip = Station.Packets().Length;
+                station.Connect(Station.BoardPort);
+                Station.AwaitPacket(skip, p => p == "aa");
+            }
+        }
+
+        [Fact]
+        public void ProfilePbMinus_RaisesTheTopSetPoint_UntilTopOff()
+        {
+            using (var station = new Station())
+            {
+                int skip = Station.Packets().Length;
+                station.Connect(Station.BoardPort);
+                station.Click("buttonPbmin");
+                Station.Until(() => Station.Packets().Skip(skip).Count(p => p[0] == 'A') >= 3);
+                int[] setPoints = Station.Packets().Skip(skip).Where(p => p[0] == 'A').Select(p => int.Parse(p.Substring(2))).ToArray();
+                Assert.InRange(setPoints[0], 25, 27);
+                Assert.True(setPoints[1] > setPoints[0] && setPoints[2] > setPoints[1], string.Join(",", setPoints));
+                station.Click("TopOffbutton");
+                Station.AwaitPacket(skip, p => p[0] == 'N');
+                Thread.Sleep(2500);
+                string[] packets = Station.Packets().Skip(skip).ToArray();
+                Assert.DoesNotContain(packets.Skip(Array.FindIndex(packets, p => p[0] == 'N')), p => p[0] == 'A');
+            }
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+namespace IKstol.Tests
+{
+    /// <summary>
+    /// Starts the program through Program.Main on a UI thread of its own and, since Mono never
+    /// raises SerialPort.DataReceived, plays the .NET Framework's event thread: when the open port
+    /// has bytes to read, it calls the form's OnDataReceived, one call at a time.
+    /// </summary>
+    public sealed class Station : IDisposable
+    {
+        public static readonly string BoardPort = Environment.GetEnvironmentVariable("BOARD_PORT");
+        public readonly FormSTM Form;
+        private readonly Thread ui;
+
+        public Station()
+        {
+            ui = new Thread(() => typeof(FormSTM).Assembly.EntryPoint.Invoke(null, null));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Until(() => Application.OpenForms.Count > 0 && Application.OpenForms[0].IsHandleCreated);
+            Form = (FormSTM)Application.OpenForms[0];
+            MethodInfo onDataReceived = typeof(FormSTM).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance);
+            Task.Run(() =>
+            {
+                while (ui.IsAlive)
+                {
+                    SerialPort port = Get<SerialPort>("currentPort");
+                    try
+                    {
+                        if (port != null && port.IsOpen && port.BytesToRead > 0) onDataReceived.Invoke(Form, new object[] { port, null });
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    Thread.Sleep(5);
+                }
+            });
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(FormSTM).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        }
+
+        public T Ui<T>(Func<FormSTM, T> read)
+        {
+            return (T)Form.Invoke(new Func<T>(() => read(Form)));
+        }
+
+        public void Click(string button)
+        {
+            Ui(form => { ((Button)form.Controls[button]).PerformClick(); return 0; });
+        }
+
+        public string Text(string control)
+        {
+            return Ui(form => form.Controls[control].Text);
+        }
+
+        /// <summary>Selects the port, listing it first when it is not listed, and presses Connect.</summary>
+        public void Connect(string port)
+        {
+            Ui(form =>
+            {
+                ComboBox ports = (ComboBox)form.Controls["comboBox1"];
+                if (!ports.Items.Contains(port)) ports.Items.Add(port);
+                return ports.SelectedItem = port;
+            });
+            Click("connectButton");
+        }
+
+        /// <summary>The packets that the board stand-in has printed so far.</summary>
+        public static string[] Packets()
+        {
+            using (var reader = new StreamReader(new FileStream(Environment.GetEnvironmentVariable("BOARD_LOG"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            }
+        }
+
+        /// <summary>Waits for the board stand-in to print, after the first skip packets, one that fits.</summary>
+        public static string AwaitPacket(int skip, Func<string, bool> fits)
+        {
+            string packet = null;
+            Until(() => (packet = Packets().Skip(skip).FirstOrDefault(fits)) != null);
+            return packet;
+        }
+
+        public static void Until(Func<bool> condition, int seconds = 30)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out");
+                Thread.Sleep(50);
+            }
+        }
+
+        public void Close()
+        {
+            if (ui.IsAlive) Form.Invoke(new Action(Form.Close));
+            Assert.True(ui.Join(TimeSpan.FromSeconds(30)), "the window did not close");
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
+    }
+}
