@@ -13,8 +13,8 @@ namespace IKstol.Tests
 {
     /// <summary>
     /// Starts the program through Program.Main on a UI thread of its own and, since Mono never
-    /// raises SerialPort.DataReceived, plays the .NET Framework's event thread: when the open port
-    /// has bytes to read, it calls the form's OnDataReceived, one call at a time.
+    /// raises SerialPort.DataReceived, plays the .NET Framework's event thread: when new bytes have
+    /// come to the open port, it calls the form's OnDataReceived, one call at a time.
     /// </summary>
     public sealed class Station : IDisposable
     {
@@ -32,12 +32,15 @@ namespace IKstol.Tests
             MethodInfo onDataReceived = typeof(FormSTM).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance);
             Task.Run(() =>
             {
+                int left = 0;
                 while (ui.IsAlive)
                 {
                     SerialPort port = Get<SerialPort>("currentPort");
                     try
                     {
-                        if (port != null && port.IsOpen && port.BytesToRead > 0) onDataReceived.Invoke(Form, new object[] { port, null });
+                        int waiting = port != null && port.IsOpen ? port.BytesToRead : 0;
+                        if (waiting > left) onDataReceived.Invoke(Form, new object[] { port, null });
+                        left = waiting > left ? port.BytesToRead : waiting;
                     }
                     catch (Exception)
                     {
