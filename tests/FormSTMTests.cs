@@ -16,12 +16,13 @@ namespace IKstol.Tests
         {
             using (var station = new Station())
             {
-                ScottPlot.Figure fig = station.Get<ScottPlot.ScottPlotUC>("scottPlotUC1").fig;
+                ScottPlot.ScottPlotUC plot = station.Get<ScottPlot.ScottPlotUC>("scottPlotUC1");
+                ScottPlot.Figure fig = plot.fig;
                 Assert.Equal("Графики нагрева поверхностей", fig.labelTitle);
                 Assert.Equal("Время (c)", fig.labelX);
                 Assert.Equal("Температура (гр)", fig.labelY);
                 Assert.Equal(new[] { 0d, 230d, 0d, 250d }, new[] { fig.xAxis.min, fig.xAxis.max, fig.yAxis.min, fig.yAxis.max });
-                Assert.NotNull(station.Get<ScottPlot.ScottPlotUC>("scottPlotUC1").BackgroundImage);
+                Assert.NotNull(plot.BackgroundImage);
             }
         }
 
@@ -43,10 +44,8 @@ namespace IKstol.Tests
         {
             using (var station = new Station())
             {
-                int skip = Station.Packets().Length;
-                station.Connect(Station.BoardPort);
+                station.ConnectToBoard();
                 Assert.Equal("Disconnect", station.Text("connectButton"));
-                Station.AwaitPacket(skip, p => p == "aa");
                 SerialPort port = station.Get<SerialPort>("currentPort");
                 Assert.True(port.IsOpen);
                 station.Click("connectButton");
@@ -60,9 +59,7 @@ namespace IKstol.Tests
         {
             using (var station = new Station())
             {
-                int skip = Station.Packets().Length;
-                station.Connect(Station.BoardPort);
-                Station.AwaitPacket(skip, p => p == "aa");
+                int skip = station.ConnectToBoard();
                 station.Click("TopOnbutton");
                 Station.AwaitPacket(skip, p => p == "Aa000");
                 station.Click("TopOffbutton");
@@ -142,12 +139,10 @@ namespace IKstol.Tests
         {
             using (var station = new Station())
             {
-                int skip = Station.Packets().Length;
-                station.Connect(Station.BoardPort);
-                Station.AwaitPacket(skip, p => p == "aa");
+                station.ConnectToBoard();
                 station.Click("connectButton");
                 Station.Until(() => station.Get<bool>("EnableReconnect"));
-                skip = Station.Packets().Length;
+                int skip = Station.Packets().Length;
                 station.Click("Reconnectbutton");
                 Station.AwaitPacket(skip, p => p == "aa");
             }
@@ -162,9 +157,7 @@ namespace IKstol.Tests
                 Thread.Sleep(1000);
                 station.Click("connectButton");
                 Assert.Equal("Connect", station.Text("connectButton"));
-                int skip = Station.Packets().Length;
-                station.Connect(Station.BoardPort);
-                Station.AwaitPacket(skip, p => p == "aa");
+                station.ConnectToBoard();
             }
         }
 

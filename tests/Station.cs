@@ -82,6 +82,16 @@ namespace IKstol.Tests
             Click("connectButton");
         }
 
+        /// <summary>Connects to the board stand-in and waits for its first idle packet; returns the
+        /// count of packets printed before.</summary>
+        public int ConnectToBoard()
+        {
+            int skip = Packets().Length;
+            Connect(BoardPort);
+            AwaitPacket(skip, p => p == "aa");
+            return skip;
+        }
+
         /// <summary>The packets that the board stand-in has printed so far.</summary>
         public static string[] Packets()
         {
