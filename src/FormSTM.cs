@@ -214,7 +214,12 @@ namespace IKstol
             {
                 try
                 {
-                    if (!currentPort.IsOpen) return;
+                    // A port that failed to open is let go of on the UI thread, as by Disconnect.
+                    if (!currentPort.IsOpen)
+                    {
+                        connectButton.BeginInvoke(new Action(disconnectFromSTM));
+                        return;
+                    }
                 }
                 catch
                 {
@@ -228,13 +233,14 @@ namespace IKstol
                 {
                     waitStart = DateTime.Now;
                     // Waits while a reply is being handled. After 10 seconds with no reply it
-                    // allows the next send anyway, so a silent board cannot stall the loop.
+                    // allows the next send anyway, so a silent board cannot stall the loop. Once
+                    // ComPortC is cleared, the packet queued by then is sent as the last one.
                     while (!EnableReadPort)
                     {
                         // This runs on a pool thread started by Task.Run, not the UI thread.
                         Application.DoEvents();
                         Thread.Sleep(5);
-                        if (!ComPortC) return;
+                        if (!ComPortC) break;
                         if (DateTime.Now - waitStart > TimeSpan.FromSeconds(10d))
                         {
                             EnableReadPort = true;
@@ -281,13 +287,13 @@ namespace IKstol
                         Connectlabel.BackColor = Color.Red;
                     }));
                 }
+                currentPort.DataReceived -= new SerialDataReceivedEventHandler(OnDataReceived);
                 if (currentPort.IsOpen)
                 {
                     currentPort.Close();
                     currentPort.Dispose();
                     currentPort = null;
                 }
-                currentPort.DataReceived -= new SerialDataReceivedEventHandler(OnDataReceived);
             }
             catch
             {
@@ -297,8 +303,8 @@ namespace IKstol
         }
 
         /// <summary>
-        /// Runs on the SerialPort event thread. Controls are updated only through BeginInvoke and
-        /// Invoke.
+        /// Runs on the SerialPort event thread. Controls are updated only through BeginInvoke, so
+        /// that closing the port on the UI thread, which waits for this thread, cannot hang.
         /// </summary>
         private void OnDataReceived(object sender, SerialDataReceivedEventArgs e)
         {
@@ -335,9 +341,10 @@ namespace IKstol
                     // timeout.
                     if (long.TryParse(parts[1], out res))
                     {
-                        TopClabel.Invoke(new Action(() =>
+                        string top = res.ToString("000");
+                        TopClabel.BeginInvoke(new Action(() =>
                         {
-                            TopClabel.Text = res.ToString("000");
+                            TopClabel.Text = top;
                         }));
                     }
                     try
@@ -346,9 +353,10 @@ namespace IKstol
                         // does not stop the update.
                         if (long.TryParse(parts[5], out res))
                         {
-                            TopCblabel.Invoke(new Action(() =>
+                            string bottom = res.ToString("000");
+                            TopCblabel.BeginInvoke(new Action(() =>
                             {
-                                TopCblabel.Text = res.ToString("000");
+                                TopCblabel.Text = bottom;
                             }));
                         }
                     }
@@ -363,14 +371,14 @@ namespace IKstol
                 }
                 if (hasData && bytesCount > 5)
                 {
-                    textBoxOut.Invoke(new Action(() =>
+                    textBoxOut.BeginInvoke(new Action(() =>
                     {
                         textBoxOut.Lines = lines.ToArray();
                     }));
                 }
                 else
                 {
-                    textBoxOut.Invoke(new Action(() =>
+                    textBoxOut.BeginInvoke(new Action(() =>
                     {
                         textBoxOut.Text = "";
                     }));
@@ -385,7 +393,8 @@ namespace IKstol
 
         /// <summary>
         /// Before the loop stops, this queues a top command 'f' and a bottom command 'g'. Short
-        /// DoEvents pauses between the steps give the loop a chance to send them.
+        /// DoEvents pauses between the steps give the loop a chance to send them; what is still
+        /// queued when ComPortC is cleared goes out as the loop's last packet.
         /// </summary>
         private void FormSTM_FormClosing(object sender, FormClosingEventArgs e)
         {

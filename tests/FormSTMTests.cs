@@ -1,8 +1,7 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -86,6 +85,21 @@ namespace IKstol.Tests
         }
 
         [Fact]
+        public void Closing_SwitchesTheHeatersOff_WhileAReplyIsAwaited()
+        {
+            Station.WithLinkedPort((port, board) =>
+            {
+                var station = new Station();
+                station.Connect(port);
+                Thread.Sleep(500);
+                station.Close();
+                Thread.Sleep(500);
+                byte[] sent = new byte[16];
+                Assert.Equal("aafg", Encoding.ASCII.GetString(sent, 0, board.Read(sent, 0, sent.Length)));
+            });
+        }
+
+        [Fact]
         public void Labels_ShowTheBoardsTopAndBottomTemperatures()
         {
             using (var station = new Station())
@@ -106,14 +120,8 @@ namespace IKstol.Tests
         [Fact]
         public void Reply_InTwoPieces_IsShown_AndAShortReply_EmptiesTheOutput()
         {
-            string port = Path.GetTempPath() + "ikstol-port", boardEnd = Path.GetTempPath() + "ikstol-board";
-            File.Delete(port);
-            File.Delete(boardEnd);
-            Process socat = Process.Start("socat", $"pty,raw,echo=0,link={port} pty,raw,echo=0,link={boardEnd}");
-            try
+            Station.WithLinkedPort((port, board) =>
             {
-                Station.Until(() => File.Exists(port) && File.Exists(boardEnd));
-                using (var board = new FileStream(boardEnd, FileMode.Open, FileAccess.Write))
                 using (var station = new Station())
                 {
                     Action<string> send = text => { board.Write(text.Select(c => (byte)c).ToArray(), 0, text.Length); board.Flush(); };
@@ -127,11 +135,7 @@ namespace IKstol.Tests
                     send("7\r\n");
                     Station.Until(() => shown() == "123 045 ");
                 }
-            }
-            finally
-            {
-                socat.Kill();
-            }
+            });
         }
 
         [Fact]
@@ -149,14 +153,12 @@ namespace IKstol.Tests
         }
 
         [Fact]
-        public void Disconnect_LetsGoOfAPortThatFailedToOpen()
+        public void Connect_LetsGoOfAPortThatFailsToOpen()
         {
             using (var station = new Station())
             {
                 station.Connect("/dev/ttyACM-gone");
-                Thread.Sleep(1000);
-                station.Click("connectButton");
-                Assert.Equal("Connect", station.Text("connectButton"));
+                Station.Until(() => station.Get<SerialPort>("currentPort") == null && station.Text("connectButton") == "Connect", 5);
                 station.ConnectToBoard();
             }
         }

@@ -109,6 +109,28 @@ namespace IKstol.Tests
             return packet;
         }
 
+        /// <summary>Links two pseudo-terminals by socat and hands the test the port for the form and
+        /// the other end, on which the test plays a board that says only what it is told.</summary>
+        public static void WithLinkedPort(Action<string, FileStream> run)
+        {
+            string port = Path.GetTempPath() + "ikstol-port", boardEnd = Path.GetTempPath() + "ikstol-board";
+            File.Delete(port);
+            File.Delete(boardEnd);
+            Process socat = Process.Start("socat", $"pty,raw,echo=0,link={port} pty,raw,echo=0,link={boardEnd}");
+            try
+            {
+                Until(() => File.Exists(port) && File.Exists(boardEnd));
+                using (var board = new FileStream(boardEnd, FileMode.Open, FileAccess.ReadWrite))
+                {
+                    run(port, board);
+                }
+            }
+            finally
+            {
+                socat.Kill();
+            }
+        }
+
         public static void Until(Func<bool> condition, int seconds = 30)
         {
             Stopwatch watch = Stopwatch.StartNew();
