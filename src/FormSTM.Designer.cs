@@ -32,7 +32,7 @@ namespace IKstol
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
             this.Connectlabel = new System.Windows.Forms.Label();
             this.TopClabel = new System.Windows.Forms.Label();
-            this.TopCblabel = new System.Windows.Forms.Label();
+            this.BottomClabel = new System.Windows.Forms.Label();
             this.textBoxOut = new System.Windows.Forms.TextBox();
             this.Reconnectbutton = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -190,14 +190,14 @@ namespace IKstol
             this.TopClabel.TabIndex = 87;
             this.TopClabel.Text = "000";
             // 
-            // TopCblabel
+            // BottomClabel
             // 
-            this.TopCblabel.AutoSize = true;
-            this.TopCblabel.Location = new System.Drawing.Point(480, 378);
-            this.TopCblabel.Name = "TopCblabel";
-            this.TopCblabel.Size = new System.Drawing.Size(25, 13);
-            this.TopCblabel.TabIndex = 88;
-            this.TopCblabel.Text = "000";
+            this.BottomClabel.AutoSize = true;
+            this.BottomClabel.Location = new System.Drawing.Point(480, 378);
+            this.BottomClabel.Name = "BottomClabel";
+            this.BottomClabel.Size = new System.Drawing.Size(25, 13);
+            this.BottomClabel.TabIndex = 88;
+            this.BottomClabel.Text = "000";
             // 
             // textBoxOut
             // 
@@ -223,7 +223,7 @@ namespace IKstol
             this.ClientSize = new System.Drawing.Size(1178, 526);
             this.Controls.Add(this.Reconnectbutton);
             this.Controls.Add(this.textBoxOut);
-            this.Controls.Add(this.TopCblabel);
+            this.Controls.Add(this.BottomClabel);
             this.Controls.Add(this.TopClabel);
             this.Controls.Add(this.Connectlabel);
             this.Controls.Add(this.pictureBox2);
@@ -265,7 +265,7 @@ namespace IKstol
         private System.Windows.Forms.PictureBox pictureBox2;
         private System.Windows.Forms.Label Connectlabel;
         private System.Windows.Forms.Label TopClabel;
-        private System.Windows.Forms.Label TopCblabel;
+        private System.Windows.Forms.Label BottomClabel;
         private System.Windows.Forms.TextBox textBoxOut;
         private System.Windows.Forms.Button Reconnectbutton;
     }

@@ -354,9 +354,9 @@ namespace IKstol
                         if (long.TryParse(parts[5], out res))
                         {
                             string bottom = res.ToString("000");
-                            TopCblabel.BeginInvoke(new Action(() =>
+                            BottomClabel.BeginInvoke(new Action(() =>
                             {
-                                TopCblabel.Text = bottom;
+                                BottomClabel.Text = bottom;
                             }));
                         }
                     }

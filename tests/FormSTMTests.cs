@@ -110,7 +110,7 @@ namespace IKstol.Tests
                 Station.Until(() => station.Ui(form =>
                 {
                     string[] lines = ((TextBox)form.Controls["textBoxOut"]).Lines;
-                    string top = form.Controls["TopClabel"].Text, bottom = form.Controls["TopCblabel"].Text;
+                    string top = form.Controls["TopClabel"].Text, bottom = form.Controls["BottomClabel"].Text;
                     return lines.Length > 5 && top != bottom
                         && top == long.Parse(lines[1]).ToString("000") && bottom == long.Parse(lines[5]).ToString("000");
                 }));
@@ -125,7 +125,7 @@ namespace IKstol.Tests
                 using (var station = new Station())
                 {
                     Action<string> send = text => { board.Write(text.Select(c => (byte)c).ToArray(), 0, text.Length); board.Flush(); };
-                    Func<string> shown = () => station.Text("TopClabel") + " " + station.Text("TopCblabel") + " " + station.Text("textBoxOut").Replace("\r", "").Replace('\n', '|').TrimEnd('|');
+                    Func<string> shown = () => station.Text("TopClabel") + " " + station.Text("BottomClabel") + " " + station.Text("textBoxOut").Replace("\r", "").Replace('\n', '|').TrimEnd('|');
                     station.Connect(port);
                     Station.Until(() => station.Get<SerialPort>("currentPort").IsOpen);
                     send("TOP\r");
