@@ -75,7 +75,7 @@ namespace IKstol
 
         public void SetupGraphLabels()
         {
-            scottPlotUC1.fig.labelTitle = string.Format("Графики нагрева поверхностей");
+            scottPlotUC1.fig.labelTitle = "Графики нагрева поверхностей";
             scottPlotUC1.fig.labelX = "Время (c)";
             scottPlotUC1.fig.labelY = "Температура (гр)";
             scottPlotUC1.fig.xAxis.min = 10d;
@@ -363,7 +363,6 @@ namespace IKstol
                     catch
                     {
                     }
-                    res = 1L;
                     foreach (string part in parts)
                     {
                         lines.Add(part);
